@@ -1,0 +1,285 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Threading;
+using LINQtoCSV;
+using MsWPF.Dialogs;
+using MsWPF.Models;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace MsWPF
+{
+    /// <summary>
+    /// The main window's state and the helpers that the extraction, the task list and saving call.
+    /// </summary>
+    public partial class MainWindow
+    {
+        #region Fields
+
+        // Tasks and results, shared with the add-task and filter dialogs.
+        public static List<EmailAccounts> EmailAccounts = new List<EmailAccounts>();
+        public static List<MessageRecords> EmailList = new List<MessageRecords>();
+        public static List<MessageRecords> EmailNumberFilter = new List<MessageRecords>();
+        public static List<EmailDomainStats> EmailDomainFilter = new List<EmailDomainStats>();
+        public static List<EmailUserStats> EmailUserFilter = new List<EmailUserStats>();
+        public static bool FilterApplied;
+        public static int FilterCount;
+
+        // Read by the add-task dialog: edit or add, Outlook account or PST file, the task to edit,
+        // and the remembered PST files.
+        public static bool EditAccount;
+        public static bool AddPst;
+        public static EmailAccounts selectedEmailAccount;
+        public static Psts _psts = new Psts();
+        public static List<PstInfos> _pstes = new List<PstInfos>();
+        public static List<PstInfos> _pst = new List<PstInfos>();
+
+        ProgressDialog proDialog;
+        PauseOrCancelTokenSource cts;
+        Regex regex;
+        const string RegExPattern = @"[A-Za-z0-9._%+-]+@[A-Za-z0-9.-]+\.[A-Za-z]{2,}";
+        bool IsProcessing;
+        bool stopProcess;
+        bool TaskCancellingOrPausing;
+        bool OpenProDialog;
+        DispatcherTimer timer;
+        Stopwatch Stop_Watch;
+        ICollectionView AccountView;
+        bool SaveAllColumns;
+        string AutoSaveDir;
+        string AutoSaveDirAttachments;
+
+        // The mail being read; its records share these values.
+        int oCtr;
+        int aCtr;
+        string uId, subject, sender, from, time;
+        string AttachDesc, AttachFile, AttachExt, AttachClip;
+        int AttachCount;
+        List<AttachmentInfo> AttachList = new List<AttachmentInfo>();
+        bool AttachAdded;
+        string _imgAttach = "Attached";
+
+        // Records waiting for the results list; every task adds to it at once.
+        ConcurrentQueue<MessageRecords> MsgDetail = new ConcurrentQueue<MessageRecords>();
+
+        #endregion
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            proDialog = new ProgressDialog();
+            Loaded += (s, e) => proDialog.Owner = this;
+            timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
+            Stop_Watch = new Stopwatch();
+            lstAccounts.ItemsSource = EmailAccounts;
+            lstEmails.ItemsSource = EmailList;
+            AutoSaveDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Email Extractor") + Path.DirectorySeparatorChar;
+            AutoSaveDirAttachments = Path.Combine(AutoSaveDir, "Attachments") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(AutoSaveDirAttachments);
+        }
+
+        #region Records
+
+        /// <summary>
+        /// Queues the record of an address found in a mail, with no attachments.
+        /// </summary>
+        void AddRecord(string email, string subject, string contactName, string user, string domain, string source, string folder, string profile, string account, string time, string uId, string body, Outlook.MailItem mailItem, string attachDesc, int attachCount, string contactEmail, string name = "NA")
+        {
+            AddRecordWithAttachment(email, subject, contactName, user, domain, source, folder, profile, account, time, attachDesc, "", "", "", attachCount, null, uId, body, mailItem, contactEmail, name);
+        }
+
+        /// <summary>
+        /// Queues the record of an address found in a mail. An address that contains an entry of
+        /// the e-mail skip list is not queued. The attachment list is copied, because the caller
+        /// clears its list for the next mail.
+        /// </summary>
+        void AddRecordWithAttachment(string email, string subject, string contactName, string user, string domain, string source, string folder, string profile, string account, string time, string attachDesc, string attachClip, string attachExt, string attachFile, int attachCount, List<AttachmentInfo> attachList, string uId, string body, Outlook.MailItem mailItem, string contactEmail, string name)
+        {
+            if (AppsVariables.lstRestricted1.Any(r => email.Contains(r)))
+            {
+                return;
+            }
+            MsgDetail.Enqueue(new MessageRecords
+            {
+                EmailId = email,
+                Name = name,
+                Subject = subject,
+                ContactName = contactName,
+                ContactEmail = contactEmail,
+                User = user,
+                Domain = domain,
+                Source = source,
+                Folder = folder,
+                Profile = profile,
+                Account = account,
+                ReceivedTime = time,
+                UId = uId,
+                Body = body,
+                MailItem = mailItem,
+                AttachDesc = attachDesc,
+                AttachClip = attachClip,
+                AttachExt = attachExt,
+                AttachFile = attachFile,
+                AttachCount = attachCount,
+                AttachList = attachList?.ToList()
+            });
+        }
+
+        /// <summary>
+        /// False when the subject contains an entry of the list, so the caller skips the mail.
+        /// </summary>
+        bool IsSubjectRestricted(string subject, List<string> restricted)
+        {
+            return !restricted.Any(r => subject.Contains(r));
+        }
+
+        /// <summary>
+        /// On the UI thread, moves the queued records into EmailList. Without fetchDupes an address
+        /// already in the list, in any case, is dropped.
+        /// </summary>
+        Task UpdateProgressToListView(ConcurrentQueue<MessageRecords> records, bool fetchDupes)
+        {
+            return Dispatcher.InvokeAsync(() =>
+            {
+                HashSet<string> found = new HashSet<string>(EmailList.Select(r => r.EmailId), StringComparer.OrdinalIgnoreCase);
+                while (records.TryDequeue(out MessageRecords record))
+                {
+                    if (found.Add(record.EmailId) || fetchDupes)
+                    {
+                        EmailList.Add(record);
+                    }
+                }
+                lstEmails.Items.Refresh();
+                lblTotalEmails.Text = "E-MAILS : " + lstEmails.Items.Count;
+            }).Task;
+        }
+
+        #endregion
+
+        #region Task status
+
+        void UpdateStatus(EmailAccounts ea, string status)
+        {
+            UpdateStatus(ea, status, true, true, "");
+        }
+
+        /// <summary>
+        /// On the UI thread, sets the status that the task's row shows, with the error of a failed
+        /// step as its tool tip.
+        /// </summary>
+        void UpdateStatus(EmailAccounts ea, string status, bool running, bool success, string error)
+        {
+            Dispatcher.InvokeAsync(() =>
+            {
+                ea.Status = status;
+                ea.Error = error;
+            });
+        }
+
+        #endregion
+
+        #region Progress
+
+        /// <summary>
+        /// Marks a run as started: only pause and stop are enabled, and the inline bar and the
+        /// clocks run.
+        /// </summary>
+        void StartProgress()
+        {
+            IsProcessing = true;
+            stopProcess = false;
+            TaskCancellingOrPausing = false;
+            btnStart.IsEnabled = false;
+            btnPauseResume.IsEnabled = true;
+            BtnStop.IsEnabled = true;
+            grpSave.IsEnabled = false;
+            proDialog.pbStatus.IsIndeterminate = true;
+            proDialog.btnProg.Visibility = Visibility.Collapsed;
+            pbCalculationProgress.Visibility = Visibility.Visible;
+            Stop_Watch.Restart();
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Marks the run as ended and reports it; the dialog, where it shows, offers its button.
+        /// </summary>
+        void EndProgress()
+        {
+            timer.Stop();
+            Stop_Watch.Stop();
+            UpdateProgress("Extraction completed: " + EmailList.Count + " e-mails in the list.", "Completed", true);
+            IsProcessing = false;
+            stopProcess = false;
+            TaskCancellingOrPausing = false;
+            btnStart.IsEnabled = true;
+            btnPauseResume.IsEnabled = false;
+            btnPauseResume.IsChecked = false;
+            btnPauseResume.Label = "Pause";
+            BtnStop.IsEnabled = false;
+            grpSave.IsEnabled = true;
+            pbCalculationProgress.Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// Shows the progress dialog while the results are saved.
+        /// </summary>
+        void ShowProgressBar()
+        {
+            proDialog.Title = "Saving...";
+            proDialog.lblProStatus.Text = "Saving the e-mail list, please wait...";
+            proDialog.pbStatus.Visibility = Visibility.Visible;
+            proDialog.btnProg.Visibility = Visibility.Collapsed;
+            proDialog.Visibility = Visibility.Visible;
+        }
+
+        #endregion
+
+        #region Save and links
+
+        /// <summary>
+        /// Writes the records that the results list shows to a new CSV file in AutoSaveDir: all
+        /// columns, or only the address unless SaveAllColumns.
+        /// </summary>
+        void SaveCsvNow()
+        {
+            IEnumerable<MessageRecords> shown = (IEnumerable<MessageRecords>)lstEmails.ItemsSource;
+            string fileName = Path.Combine(AutoSaveDir, "Emails_" + DateTime.Now.ToString("yyyyMMdd_HHmmss_fff") + ".csv");
+            CsvFileDescription description = new CsvFileDescription { SeparatorChar = ',', FirstLineHasColumnNames = true };
+            Directory.CreateDirectory(AutoSaveDir);
+            if (SaveAllColumns)
+            {
+                new CsvContext().Write(shown, fileName, description);
+            }
+            else
+            {
+                new CsvContext().Write(shown.Select(r => new { r.EmailId }), fileName, description);
+            }
+            TxtSaveFile.Text = fileName;
+        }
+
+        /// <summary>
+        /// Opens the registration page.
+        /// </summary>
+        void AppRegister()
+        {
+            Process.Start(AppsVariables.RegisterUrl);
+        }
+
+        /// <summary>
+        /// Opens a mail to the support address with the given subject.
+        /// </summary>
+        void AppContact(string subject)
+        {
+            Process.Start("mailto:" + AppsVariables.SupportEmail + "?subject=" + Uri.EscapeDataString(subject));
+        }
+
+        #endregion
+    }
+}

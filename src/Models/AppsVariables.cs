@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+
+namespace MsWPF.Models
+{
+    /// <summary>
+    /// Values shared by the main window and its dialogs: the skip lists of a run, the links the
+    /// program opens, and the filter dialogs' last choices, which start at the values their Clear
+    /// buttons restore.
+    /// </summary>
+    public static class AppsVariables
+    {
+        // Skip lists: addresses containing an entry of lstRestricted1, and subjects containing an
+        // entry of lstRestricted2, make no records.
+        public static List<string> lstRestricted1 = new List<string>();
+        public static List<string> lstRestricted2 = new List<string>();
+
+        // Placeholders: set the program's own pages and support address here.
+        public static string UserDashboardUrl = "https://example.com/dashboard";
+        public static string RegisterUrl = "https://example.com/register";
+        public static string SupportEmail = "support@example.com";
+
+        // Domain tab: Count mode, Top, 25.
+        public static int defFilter = 0;
+        public static int defCount = 7;
+        public static int defName = 0;
+        public static string strName = "";
+        public static string strValue1 = "25";
+        public static string strValue2 = "";
+
+        // User tab: Count mode, Top, 25.
+        public static int defFilterUser = 0;
+        public static int defCountUser = 7;
+        public static int defNameUser = 0;
+        public static string strNameUser = "";
+        public static string strValueUser1 = "25";
+        public static string strValueUser2 = "";
+
+        // Content, subject and date filters: Contains, AND.
+        public static int defFilterNumber1 = 0;
+        public static int defFilterNumber2 = 0;
+        public static bool defFilterOepratorAnd = true;
+        public static string strValueNumber1 = "(";
+        public static string strValueNumber2 = "";
+
+        // Which filter the last Apply set; only one is in effect at a time.
+        public static bool filterDomain;
+        public static bool filterUser;
+        public static bool filterContent;
+        public static string filter = "";
+    }
+}
