@@ -156,9 +156,68 @@ namespace MsWPF
                         EmailList.Add(record);
                     }
                 }
-                lstEmails.Items.Refresh();
-                lblTotalEmails.Text = "E-MAILS : " + lstEmails.Items.Count;
+                ShowFilterResult();
             }).Task;
+        }
+
+        #endregion
+
+        #region Filters
+
+        private void btnEmailFilter_Click(object sender, RoutedEventArgs e)
+        {
+            ShowFilterDialog(new EmailFilterDialog());
+        }
+
+        private void btnSubjectFilter_Click(object sender, RoutedEventArgs e)
+        {
+            ShowFilterDialog(new SubjectFilterDialog());
+        }
+
+        private void btnDateFilter_Click(object sender, RoutedEventArgs e)
+        {
+            ShowFilterDialog(new DateFilterDialog());
+        }
+
+        /// <summary>
+        /// Shows a filter dialog modally over the disabled window (its Closing handler enables the
+        /// window again) and shows what it applied or cleared.
+        /// </summary>
+        void ShowFilterDialog(Window dialog)
+        {
+            IsEnabled = false;
+            dialog.Owner = this;
+            if (dialog.ShowDialog() == true)
+            {
+                ShowFilterResult();
+            }
+        }
+
+        /// <summary>
+        /// Shows in the results list the records of the filter in effect: the checked domains or
+        /// users of the Email filter, or the records of the content, subject or date filter; with
+        /// no filter applied, all records.
+        /// </summary>
+        void ShowFilterResult()
+        {
+            List<MessageRecords> shown = EmailList;
+            if (FilterApplied && AppsVariables.filterDomain)
+            {
+                HashSet<string> domains = new HashSet<string>(EmailDomainFilter.Where(d => d.Checked).Select(d => d.Domain));
+                shown = EmailList.Where(r => domains.Contains(r.Domain)).ToList();
+            }
+            else if (FilterApplied && AppsVariables.filterUser)
+            {
+                HashSet<string> users = new HashSet<string>(EmailUserFilter.Where(u => u.Checked).Select(u => u.User));
+                shown = EmailList.Where(r => users.Contains(r.User)).ToList();
+            }
+            else if (FilterApplied && AppsVariables.filterContent)
+            {
+                shown = EmailNumberFilter;
+            }
+            lstEmails.ItemsSource = shown;
+            lstEmails.Items.Refresh();
+            lblTotalEmails.Text = "E-MAILS : " + lstEmails.Items.Count;
         }
 
         #endregion

@@ -221,7 +221,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         private void onlyNumeric(object sender, TextCompositionEventArgs e)
         {
-            Regex regex = new Regex("^([0-9]+(.[0-9]+)?)$");
+            Regex regex = new Regex("^([0-9]+(\\.[0-9]+)?)$");
             e.Handled = !regex.IsMatch(e.Text);
         }
         /// <summary>
@@ -512,7 +512,7 @@ namespace MsWPF.Dialogs
             lstFilterUser.ItemsSource = UserFilter;
             lstViewUser = CollectionViewSource.GetDefaultView(UserFilter);
             lstViewUser.Refresh();
-            grpFilterUser.Header = "Filter List : Found " + UserFilter.Count.ToString();
+            grpFilterUserList.Header = "Filter List : Found " + UserFilter.Count.ToString();
         }
         /// <summary>
         /// Mirrors FilterDomainCount for users. Only users that appear more than once are kept, and
@@ -562,7 +562,7 @@ namespace MsWPF.Dialogs
             lstFilterUser.ItemsSource = UserFilter;
             lstViewUser = CollectionViewSource.GetDefaultView(UserFilter);
             lstViewUser.Refresh();
-            grpFilter.Header = "Filter List : Found " + UserFilter.Count.ToString();
+            grpFilterUserList.Header = "Filter List : Found " + UserFilter.Count.ToString();
         }
         /// <summary>
         /// Index 1 is checked explicitly, so any other index leaves UserFilter as it was.
@@ -809,7 +809,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         private bool IsNumeric(string value)
         {
-            Regex regex = new Regex("^([0-9]+(.[0-9]+)?)$");
+            Regex regex = new Regex("^([0-9]+(\\.[0-9]+)?)$");
             return regex.IsMatch(value);
         }
 
@@ -881,6 +881,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         private void FilterNumberBothAnd(string domain, int NameOperator, int NameOperator2, string domain2)
         {
+            if (NameOperator >= 0 && NameOperator < 9) NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[NameOperator]; // combo box order to the helpers' order
             // The result list is cleared once here. The helpers below only add to it.
             MainWindow.EmailNumberFilter.Clear();
             if (NameOperator2.Equals(0))
@@ -1195,6 +1196,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         private void FilterNumberBothOr(string domain, int NameOperator, int NameOperator2, string domain2)
         {
+            if (NameOperator >= 0 && NameOperator < 9) NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[NameOperator]; // combo box order to the helpers' order
             MainWindow.EmailNumberFilter.Clear();
             if (NameOperator2.Equals(0))
             {

@@ -148,17 +148,16 @@ namespace MsWPF.Dialogs
 
         private void onlyNumeric(object sender, TextCompositionEventArgs e)
         {
-            // The dot is unescaped, so it matches any single character. This means "3x5" is
-            // accepted as well as "3.5". Setting Handled to true drops the typed text before it
-            // reaches the box.
-            Regex regex = new Regex(@"^([0-9]+(.[0-9]+)?)$");
+            // Digits with an optional decimal part, so "3.5" is accepted and "3x5" is not. Setting
+            // Handled to true drops the typed text before it reaches the box.
+            Regex regex = new Regex(@"^([0-9]+(\.[0-9]+)?)$");
             e.Handled = !regex.IsMatch(e.Text);
         }
         private bool IsNumeric(string value)
         {
             // Uses the same pattern as onlyNumeric. An empty string fails it, but the first box
             // checks for empty before calling this.
-            Regex regex = new Regex(@"^([0-9]+(.[0-9]+)?)$");
+            Regex regex = new Regex(@"^([0-9]+(\.[0-9]+)?)$");
             return regex.IsMatch(value);
         }
 
@@ -226,6 +225,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         private void FilterNumberBothAnd(string domain, int NameOperator, int NameOperator2, string domain2)
         {        
+            if (NameOperator >= 0 && NameOperator < 9) NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[NameOperator]; // combo box order to the helpers' order
             MainWindow.EmailNumberFilter.Clear();
 
             if (NameOperator2.Equals(0)) // contains
@@ -519,6 +519,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         private void FilterNumberBothOr(string domain, int NameOperator, int NameOperator2, string domain2)
         {
+            if (NameOperator >= 0 && NameOperator < 9) NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[NameOperator]; // combo box order to the helpers' order
             MainWindow.EmailNumberFilter.Clear();
 
             if (NameOperator2.Equals(0)) // contains
