@@ -52,6 +52,8 @@ namespace MsWPF
         DispatcherTimer timer;
         Stopwatch Stop_Watch;
         ICollectionView AccountView;
+        // The tasks that Remove all took away, for Undo.
+        List<EmailAccounts> RemovedAccounts = new List<EmailAccounts>();
         bool SaveAllColumns;
         string AutoSaveDir;
         string AutoSaveDirAttachments;
@@ -75,14 +77,17 @@ namespace MsWPF
         {
             InitializeComponent();
             proDialog = new ProgressDialog();
+            proDialog.btnProg.Click += btnProg_Click;
             Loaded += (s, e) => proDialog.Owner = this;
             timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
+            timer.Tick += timer_Tick;
             Stop_Watch = new Stopwatch();
             lstAccounts.ItemsSource = EmailAccounts;
             lstEmails.ItemsSource = EmailList;
             AutoSaveDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Email Extractor") + Path.DirectorySeparatorChar;
             AutoSaveDirAttachments = Path.Combine(AutoSaveDir, "Attachments") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(AutoSaveDirAttachments);
+            LoadPsts();
         }
 
         #region Records
@@ -222,6 +227,44 @@ namespace MsWPF
 
         #endregion
 
+        #region Task list
+
+        /// <summary>
+        /// Opens the selected task in the task dialog; OK updates it in place.
+        /// </summary>
+        private void mnuEditAccount_Click(object sender, RoutedEventArgs e)
+        {
+            if (IsProcessing || lstAccounts.SelectedItems.Count == 0)
+            {
+                return;
+            }
+            selectedEmailAccount = lstAccounts.SelectedItems[0] as EmailAccounts;
+            EditAccount = true;
+            AccountConnection accountConnectionDialog = new AccountConnection()
+            {
+                WindowStartupLocation = WindowStartupLocation.CenterOwner,
+                Title = "Edit Task",
+                Owner = this
+            };
+            if (accountConnectionDialog.ShowDialog() == true)
+            {
+                RefreshTaskList();
+            }
+        }
+
+        /// <summary>
+        /// Puts back the tasks that Remove all took away.
+        /// </summary>
+        private void btnUndoClear_Click(object sender, RoutedEventArgs e)
+        {
+            EmailAccounts.AddRange(RemovedAccounts);
+            RemovedAccounts.Clear();
+            RefreshTaskList();
+            btnUndoClear.IsEnabled = false;
+        }
+
+        #endregion
+
         #region Task status
 
         void UpdateStatus(EmailAccounts ea, string status)
@@ -268,6 +311,7 @@ namespace MsWPF
 
         /// <summary>
         /// Marks the run as ended and reports it; the dialog, where it shows, offers its button.
+        /// With auto save checked, the results are saved.
         /// </summary>
         void EndProgress()
         {
@@ -284,6 +328,31 @@ namespace MsWPF
             BtnStop.IsEnabled = false;
             grpSave.IsEnabled = true;
             pbCalculationProgress.Visibility = Visibility.Collapsed;
+            if (ChkAutoSave.IsChecked == true)
+            {
+                SaveCsvNow();
+            }
+        }
+
+        /// <summary>
+        /// Shows the elapsed time of the run; the clocks stop while it is paused.
+        /// </summary>
+        private void timer_Tick(object sender, EventArgs e)
+        {
+            lblElapsedTime.Text = Stop_Watch.Elapsed.ToString(@"hh\:mm\:ss");
+        }
+
+        /// <summary>
+        /// Hides the progress dialog; the inline bar shows the run again.
+        /// </summary>
+        private void btnProg_Click(object sender, RoutedEventArgs e)
+        {
+            OpenProDialog = false;
+            proDialog.Visibility = Visibility.Hidden;
+            if (IsProcessing)
+            {
+                pbCalculationProgress.Visibility = Visibility.Visible;
+            }
         }
 
         /// <summary>

@@ -377,16 +377,7 @@ namespace MsWPF
             {
                 if (EmailAccounts.Count > 0)
                 {
-                    // EmailAccounts is a List, which raises no change notifications, so the list
-                    // is rebound and its default view refreshed to show tasks added by the dialog.
-                    lstAccounts.ItemsSource = EmailAccounts;
-                    AccountView = CollectionViewSource.GetDefaultView(EmailAccounts);
-                    AccountView.Refresh();
-                    lblConnectedMails.Text = "TASK LIST : " + EmailAccounts.Count.ToString();
-                    lblTotalFiles.Content = EmailAccounts.Count.ToString();
-                    btnClearAccountsMenu.IsEnabled = true;
-                    mnuClearFiles.IsEnabled = true;
-                    mnuEditAccount.IsEnabled = true; ;
+                    RefreshTaskList();
 
                     // With auto start checked, raising btnStart's Click event runs the start
                     // handler as if the button were pressed, so extraction begins right away.
@@ -396,6 +387,23 @@ namespace MsWPF
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Shows the tasks and enables the menus that need one.
+        /// </summary>
+        private void RefreshTaskList()
+        {
+            // EmailAccounts is a List, which raises no change notifications, so the list
+            // is rebound and its default view refreshed to show tasks added by the dialog.
+            lstAccounts.ItemsSource = EmailAccounts;
+            AccountView = CollectionViewSource.GetDefaultView(EmailAccounts);
+            AccountView.Refresh();
+            lblConnectedMails.Text = "TASK LIST : " + EmailAccounts.Count.ToString();
+            lblTotalFiles.Content = EmailAccounts.Count.ToString();
+            btnClearAccountsMenu.IsEnabled = true;
+            mnuClearFiles.IsEnabled = true;
+            mnuEditAccount.IsEnabled = true; ;
         }
 
         /// <summary>
@@ -461,6 +469,7 @@ namespace MsWPF
             bool? ch = Fun.Alert("Confirm Remove!", "Do you want to remove all tasks?", "YES").ShowDialog();
             if (ch == true)
             {
+                RemovedAccounts = new List<EmailAccounts>(EmailAccounts);
                 EmailAccounts.Clear();
                 AccountView = CollectionViewSource.GetDefaultView(EmailAccounts);
                 AccountView.Refresh();
@@ -1099,6 +1108,9 @@ namespace MsWPF
 
         private void mnuSaveMenu_Click(object sender, RoutedEventArgs e)
         {
+            ShowProgressBar();
+            SaveCsvNow();
+            proDialog.Visibility = Visibility.Hidden;
         }
 
         private void ChkSaveOnlyItems_Checked(object sender, RoutedEventArgs e)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 
 namespace MsWPF.Models
 {
@@ -46,6 +47,23 @@ namespace MsWPF.Models
         public bool FetchBounced { get; set; }
         public bool FetchAttachment { get; set; }
         public bool FetchDupes { get; set; }
+
+        /// <summary>
+        /// A copy to edit, with its own accounts and folders, so that a cancelled edit leaves this
+        /// task as it was.
+        /// </summary>
+        public EmailAccounts Copy()
+        {
+            EmailAccounts copy = (EmailAccounts)MemberwiseClone();
+            copy.PropertyChanged = null;
+            copy.Accounts = Accounts.Select(a => new Account
+            {
+                Name = a.Name,
+                IsChecked = a.IsChecked,
+                Folders = a.Folders.Select(f => new Folders { Name = f.Name, IsChecked = f.IsChecked, OutlookItem = f.OutlookItem }).ToList()
+            }).ToList();
+            return copy;
+        }
     }
 }
 
