@@ -84,7 +84,7 @@ namespace MsWPF
             Stop_Watch = new Stopwatch();
             lstAccounts.ItemsSource = EmailAccounts;
             lstEmails.ItemsSource = EmailList;
-            AutoSaveDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Email Extractor") + Path.DirectorySeparatorChar;
+            AutoSaveDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "MsWPF") + Path.DirectorySeparatorChar;
             AutoSaveDirAttachments = Path.Combine(AutoSaveDir, "Attachments") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(AutoSaveDirAttachments);
             LoadPsts();
