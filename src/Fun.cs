@@ -33,5 +33,15 @@ namespace MsWPF
             alert.Content = content;
             return alert;
         }
+
+        /// <summary>
+        /// The index that the filter dialogs' helpers use for the condition picked in the first
+        /// combo box, which lists the conditions in another order.
+        /// </summary>
+        public static int HelperOperator(int comboIndex)
+        {
+            int[] helperOrder = { 0, 5, 1, 2, 3, 6, 4, 7, 8 };
+            return comboIndex >= 0 && comboIndex < helperOrder.Length ? helperOrder[comboIndex] : comboIndex;
+        }
     }
 }

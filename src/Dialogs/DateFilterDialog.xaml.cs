@@ -297,7 +297,7 @@ namespace MsWPF.Dialogs
         /// <param name="domain2"></param>
         private void FilterNumberBothAnd(string domain, int NameOperator, int NameOperator2, string domain2)
         {
-            if (NameOperator >= 0 && NameOperator < 9) NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[NameOperator]; // combo box order to the helpers' order
+            NameOperator = Fun.HelperOperator(NameOperator);
             // The list is cleared once here. The helper called below only appends with AddRange.
             MainWindow.EmailNumberFilter.Clear();
 
@@ -689,7 +689,7 @@ namespace MsWPF.Dialogs
         /// <param name="domain2"></param>
         private void FilterNumberBothOr(string domain, int NameOperator, int NameOperator2, string domain2)
         {
-            if (NameOperator >= 0 && NameOperator < 9) NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[NameOperator]; // combo box order to the helpers' order
+            NameOperator = Fun.HelperOperator(NameOperator);
             // The list is cleared once here. The OR helpers only append, and each appends a single
             // AddRange, so a record is never added twice.
             MainWindow.EmailNumberFilter.Clear();

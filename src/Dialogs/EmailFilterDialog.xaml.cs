@@ -881,7 +881,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         private void FilterNumberBothAnd(string domain, int NameOperator, int NameOperator2, string domain2)
         {
-            if (NameOperator >= 0 && NameOperator < 9) NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[NameOperator]; // combo box order to the helpers' order
+            NameOperator = Fun.HelperOperator(NameOperator);
             // The result list is cleared once here. The helpers below only add to it.
             MainWindow.EmailNumberFilter.Clear();
             if (NameOperator2.Equals(0))
@@ -1196,7 +1196,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         private void FilterNumberBothOr(string domain, int NameOperator, int NameOperator2, string domain2)
         {
-            if (NameOperator >= 0 && NameOperator < 9) NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[NameOperator]; // combo box order to the helpers' order
+            NameOperator = Fun.HelperOperator(NameOperator);
             MainWindow.EmailNumberFilter.Clear();
             if (NameOperator2.Equals(0))
             {

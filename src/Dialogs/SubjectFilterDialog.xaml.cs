@@ -225,7 +225,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         private void FilterNumberBothAnd(string domain, int NameOperator, int NameOperator2, string domain2)
         {        
-            if (NameOperator >= 0 && NameOperator < 9) NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[NameOperator]; // combo box order to the helpers' order
+            NameOperator = Fun.HelperOperator(NameOperator);
             MainWindow.EmailNumberFilter.Clear();
 
             if (NameOperator2.Equals(0)) // contains
@@ -519,7 +519,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         private void FilterNumberBothOr(string domain, int NameOperator, int NameOperator2, string domain2)
         {
-            if (NameOperator >= 0 && NameOperator < 9) NameOperator = new[] { 0, 5, 1, 2, 3, 6, 4, 7, 8 }[NameOperator]; // combo box order to the helpers' order
+            NameOperator = Fun.HelperOperator(NameOperator);
             MainWindow.EmailNumberFilter.Clear();
 
             if (NameOperator2.Equals(0)) // contains
