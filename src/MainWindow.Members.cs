@@ -58,14 +58,8 @@ namespace MsWPF
         string AutoSaveDir;
         string AutoSaveDirAttachments;
 
-        // The mail being read; its records share these values.
+        // Counts the mails of every task; each mail's count is its uId.
         int oCtr;
-        int aCtr;
-        string uId, subject, sender, from, time;
-        string AttachDesc, AttachFile, AttachExt, AttachClip;
-        int AttachCount;
-        List<AttachmentInfo> AttachList = new List<AttachmentInfo>();
-        bool AttachAdded;
         string _imgAttach = "Attached";
 
         // Records waiting for the results list; every task adds to it at once.

@@ -57,7 +57,8 @@ namespace MsWPF
         /// Refuses to start without tasks, offers to save existing results, then rebuilds the skip
         /// lists, creates a fresh token source and regex, and runs all tasks off the UI thread.
         /// Exceptions, cancellation included, are caught inside the background lambda, so
-        /// EndProgress runs once every task has finished, been cancelled or failed.
+        /// EndProgress runs once every task has finished, been cancelled or failed; the error of a
+        /// failed task is shown after it.
         /// </summary>
         private async void btnStartUrls_Click(object sender, RoutedEventArgs e)
         {
@@ -100,6 +101,7 @@ namespace MsWPF
             this.Activate();
             // Task.Run moves the Outlook COM work off the dispatcher thread, and awaiting it keeps
             // this handler suspended until all tasks end.
+            string error = null;
             await Task.Run(async () =>
             {
                 try
@@ -112,12 +114,16 @@ namespace MsWPF
                 }
                 catch (System.Exception ex)
                 {
-                    string msg = ex.Message.ToString();
+                    error = ex.Message.ToString();
                 }
             });
 
-            // Runs after success, stop or failure alike.
+            // Runs after success, stop or failure alike; a failure is then shown to the user.
             EndProgress();
+            if (error != null)
+            {
+                Fun.Alert("Extraction Failed!", error, "OK").ShowDialog();
+            }
 
         }
 
@@ -544,9 +550,16 @@ namespace MsWPF
             {
                 UpdateStatus(ea, "Connecting : It will start soon...");
                 int ctr = 0; int i = 0; int fCtr = 0;
-                // s holds the body text for the regex scan. It stays "NA" unless ea.Body is set,
-                // and "NA" has no @, so no body matches are made without it.
+                // s holds the body text for the regex scan. It stays "NA" unless ea.Body or
+                // ea.FetchBounced is set, and "NA" has no @, so no body matches are made without it.
                 string s = "NA";
+                // The mail being read; its records share these values. They are this task's own,
+                // because the tasks run at once.
+                string uId = "", subject = "NA", sender = "NA", from = "NA", time = "NA";
+                string AttachDesc = "", AttachFile = "", AttachExt = "", AttachClip = "";
+                int AttachCount = 0, aCtr = 1;
+                List<AttachmentInfo> AttachList = new List<AttachmentInfo>();
+                bool AttachAdded = true;
 
                 foreach (Account acc in ea.Accounts)
                 {
@@ -654,8 +667,9 @@ namespace MsWPF
 
                                     // oCtr is a window field that keeps counting across folders
                                     // and tasks. Its value becomes the message's uId, shared by
-                                    // every record made from that message.
-                                    oCtr += 1;
+                                    // every record made from that message; the tasks count it
+                                    // up at once, so each takes its own value in one step.
+                                    uId = System.Threading.Interlocked.Increment(ref oCtr).ToString();
                                     i++;
                                     fCtr++;
                                     // Per-message fields are reset so values from the previous
@@ -667,7 +681,6 @@ namespace MsWPF
                                     try
                                     {
 
-                                        uId = oCtr.ToString();
                                         #region SUBJECT
 
 
@@ -717,7 +730,7 @@ namespace MsWPF
 
                                         #region BODY
 
-                                        if (ea.Body && !string.IsNullOrEmpty(Message.Body))
+                                        if ((ea.Body || ea.FetchBounced) && !string.IsNullOrEmpty(Message.Body))
                                         {
                                             s = Message.Body;
                                         }
@@ -1032,8 +1045,8 @@ namespace MsWPF
                                 UpdateStatus(ea, "Parsing : " + mailBox + " » " + i + " / " + ctr);
 
                                 // Records made with attachments keep references to this message's
-                                // MailItem and Attachment objects, so the Items wrapper is
-                                // released only when attachments were not fetched.
+                                // MailItem and Attachment objects, so the Items wrapper and the
+                                // mail items are released only when attachments were not fetched.
                                 if (!ea.FetchAttachment)
                                 {
                                     DisposeMailItems(oItems, mailItems);
@@ -1077,8 +1090,8 @@ namespace MsWPF
         }
 
         /// <summary>
-        /// Releases the Items COM wrapper and empties the list. The MailItem objects get no
-        /// ReleaseComObject call, and nulling the parameters affects only these local copies.
+        /// Releases the Items COM wrapper and the MailItem objects, and empties the list. Nulling
+        /// the parameters affects only these local copies.
         /// </summary>
         void DisposeMailItems(Items oImpItems, List<MailItem> mailImpItems)
         {
@@ -1089,6 +1102,10 @@ namespace MsWPF
             }
             if (mailImpItems != null)
             {
+                foreach (MailItem mailItem in mailImpItems)
+                {
+                    Marshal.ReleaseComObject(mailItem);
+                }
                 mailImpItems.Clear();
                 mailImpItems = null;
             }
