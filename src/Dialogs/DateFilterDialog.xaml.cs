@@ -200,10 +200,10 @@ namespace MsWPF.Dialogs
         private bool IsNumeric(string value)
         {
             Regex regex;
-            // Same pattern as onlyNumeric. "2.5" passes here, which is why the conversions further
-            // down must cope with a decimal text.
-            regex = new Regex(@"^([0-9]+(\.[0-9]+)?)$");
-            return regex.IsMatch(value);
+            // Digits that make an Int32 only, so the length conversions further down succeed.
+            // "2.5", "-3" and "" fail.
+            regex = new Regex(@"^[0-9]+$");
+            return regex.IsMatch(value) && int.TryParse(value, out int length);
         }
 
         /// <summary>
@@ -262,8 +262,8 @@ namespace MsWPF.Dialogs
                 {
                     // Convert.ToInt32 throws on "" or on a decimal text such as "2.5"
                     // (FormatException), and on a value beyond Int32 (OverflowException), for
-                    // example "99999999999". The empty catch then keeps len at 10. "2.5" therefore
-                    // filters on length 10, not 2 or 3.
+                    // example "99999999999". The empty catch then keeps len at 10. IsNumeric lets
+                    // none of these reach here.
                     len = System.Convert.ToInt32(domain);
                 }
                 catch
@@ -1083,13 +1083,12 @@ namespace MsWPF.Dialogs
             // the dialog opens until a filter is applied again.
             MainWindow.FilterApplied = false;
 
-            AppsVariables.defFilter = 0;
-            AppsVariables.defCount = 7;
-
-            AppsVariables.defName = 0;
-            AppsVariables.strName = "";
-            AppsVariables.strValue1 = "25";
-            AppsVariables.strValue2 = "";
+            AppsVariables.defFilterNumber1 = 0;
+            AppsVariables.defFilterNumber2 = 0;
+            AppsVariables.defFilterOepratorAnd = true;
+            AppsVariables.strValueNumber1 = "(";
+            AppsVariables.strValueNumber2 = "";
+            AppsVariables.filterContent = false;
         }
 
         private void NumberFilterForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)

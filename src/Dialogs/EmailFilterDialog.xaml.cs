@@ -91,13 +91,17 @@ namespace MsWPF.Dialogs
             txtValueContent1.Text = AppsVariables.strValueNumber1;
             txtValueContent2.Text = AppsVariables.strValueNumber2;
 
+            // The static lists kept from the last run, taken before the compiles below replace
+            // them.
+            List<EmailDomainStats> keptDomainFilter = DomainFilter;
+            List<EmailUserStats> keptUserFilter = UserFilter;
             // Raising Click runs the same code as pressing Compile, so both lists are filled from
             // the restored settings. These two lines must stay below the lines that restore the
             // combo boxes and text boxes, or the lists are built from the XAML defaults.
             btnCompileFilterUser.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
-            // This runs after the user compile, so the Domain tab is built last. Its count path
-            // reads txtValue1 with Convert.ToInt32, so a stored value that is empty or not a whole
-            // number throws here while the window is loading.
+            // This runs after the user compile, so the Domain tab is built last. A stored count
+            // that is not a whole number is reported by the compile, which then leaves the list
+            // as it was.
             btnCompileFilter.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
             // When a filter was applied earlier, the static lists kept from that run replace the
             // ones just compiled. This restores the user's earlier tick choices instead of the
@@ -106,25 +110,28 @@ namespace MsWPF.Dialogs
             {
                 btnClearFilter.Visibility = System.Windows.Visibility.Visible;
                 btnClearFilterUser.Visibility = System.Windows.Visibility.Visible;
-                if (DomainFilter != null)
+                if (keptDomainFilter != null)
                 {
                     // An empty kept list is skipped, so the freshly compiled list above stays on
                     // screen.
-                    if (DomainFilter.Count > 0)
+                    if (keptDomainFilter.Count > 0)
                     {
+                        DomainFilter = keptDomainFilter;
                         lstFilter.ItemsSource = DomainFilter;
                         lstView = CollectionViewSource.GetDefaultView(DomainFilter);
                         lstView.Refresh();
                         grpFilter.Header = "Filter List : Found " + DomainFilter.Count.ToString();
                     }
                 }
-                if (UserFilter != null)
+                if (keptUserFilter != null)
                 {
-                    if (UserFilter.Count > 0)
+                    if (keptUserFilter.Count > 0)
                     {
+                        UserFilter = keptUserFilter;
                         lstFilterUser.ItemsSource = UserFilter;
                         lstViewUser = CollectionViewSource.GetDefaultView(UserFilter);
                         lstViewUser.Refresh();
+                        grpFilterUserList.Header = "Filter List : Found " + UserFilter.Count.ToString();
                     }
                 }
             }
@@ -342,12 +349,17 @@ namespace MsWPF.Dialogs
         }
         /// <summary>
         /// Index 0 of cmbFilter is Count and anything else goes to Name. Both value boxes must hold
-        /// a whole number for Convert.ToInt32, and an empty box throws FormatException.
+        /// a whole number for Convert.ToInt32; otherwise IsWholeNumber reports it and the compile
+        /// stops.
         /// </summary>
         private void btnCompileFilter_Click(object sender, RoutedEventArgs e)
         {
             if (cmbFilter.SelectedIndex.Equals(0))
             {
+                if (!IsWholeNumber(txtValue1) || (cmbCount.SelectedIndex.Equals(6) && !IsWholeNumber(txtValue2)))
+                {
+                    return;
+                }
                 if (!cmbCount.SelectedIndex.Equals(6))
                 {
                     // CountTo is passed as 0 because only Between reads it.
@@ -362,6 +374,20 @@ namespace MsWPF.Dialogs
             {
                 FilterDomainName(txtName.Text, cmbName.SelectedIndex);
             }
+        }
+        /// <summary>
+        /// True when the box holds a whole number. Otherwise the user is told and the box gets the
+        /// focus.
+        /// </summary>
+        private bool IsWholeNumber(TextBox box)
+        {
+            if (int.TryParse(box.Text, out int number))
+            {
+                return true;
+            }
+            Fun.Alert("Filter!", "Please enter a whole number.", "OK").ShowDialog();
+            FocusManager.SetFocusedElement(this, box);
+            return false;
         }
         /// <summary>
         /// SelectionChanged can fire before InitializeComponent has created the controls declared
@@ -571,6 +597,10 @@ namespace MsWPF.Dialogs
         {
             if (cmbFilterUser.SelectedIndex.Equals(0))
             {
+                if (!IsWholeNumber(txtValueUser1) || (cmbCountUser.SelectedIndex.Equals(6) && !IsWholeNumber(txtValueUser2)))
+                {
+                    return;
+                }
                 if (!cmbCountUser.SelectedIndex.Equals(6))
                 {
                     FilterUserCount(Convert.ToInt32(txtValueUser1.Text), cmbCountUser.SelectedIndex, 0);
@@ -677,12 +707,12 @@ namespace MsWPF.Dialogs
             DialogResult = true;
             MainWindow.FilterApplied = false;
             AppsVariables.filterUser = false;
-            AppsVariables.defFilter = 0;
-            AppsVariables.defCount = 7;
-            AppsVariables.defName = 0;
-            AppsVariables.strName = "";
-            AppsVariables.strValue1 = "25";
-            AppsVariables.strValue2 = "";
+            AppsVariables.defFilterUser = 0;
+            AppsVariables.defCountUser = 7;
+            AppsVariables.defNameUser = 0;
+            AppsVariables.strNameUser = "";
+            AppsVariables.strValueUser1 = "25";
+            AppsVariables.strValueUser2 = "";
         }
         private void btnApplyFilterUser_Click(object sender, RoutedEventArgs e)
         {
@@ -804,13 +834,13 @@ namespace MsWPF.Dialogs
             Close();
         }
         /// <summary>
-        /// The whole string must match the pattern. An empty string fails because at least one
-        /// digit is required.
+        /// The whole string must be digits that make an Int32, so a length converts. An empty
+        /// string fails because at least one digit is required.
         /// </summary>
         private bool IsNumeric(string value)
         {
-            Regex regex = new Regex("^([0-9]+(\\.[0-9]+)?)$");
-            return regex.IsMatch(value);
+            Regex regex = new Regex("^[0-9]+$");
+            return regex.IsMatch(value) && int.TryParse(value, out int length);
         }
 
         /// <summary>
@@ -853,8 +883,8 @@ namespace MsWPF.Dialogs
             }
             else if (NameOperator.Equals(7))
             {
-                // If the text cannot be read as a whole number (for example "1.5", which IsNumeric
-                // accepts), the exception is swallowed and a length of 10 is used.
+                // If the text cannot be read as a whole number, the exception is swallowed and a
+                // length of 10 is used. IsNumeric lets only whole numbers reach here.
                 int len = 10;
                 try
                 {

@@ -155,10 +155,10 @@ namespace MsWPF.Dialogs
         }
         private bool IsNumeric(string value)
         {
-            // Uses the same pattern as onlyNumeric. An empty string fails it, but the first box
-            // checks for empty before calling this.
-            Regex regex = new Regex(@"^([0-9]+(\.[0-9]+)?)$");
-            return regex.IsMatch(value);
+            // Digits that make an Int32 only, so a length converts. An empty string fails it, but
+            // the first box checks for empty before calling this.
+            Regex regex = new Regex(@"^[0-9]+$");
+            return regex.IsMatch(value) && int.TryParse(value, out int length);
         }
 
         /// <summary>
@@ -202,9 +202,8 @@ namespace MsWPF.Dialogs
             }
             else if (NameOperator.Equals(7)) // number length
             {
-                // If the text does not convert to an int, the length stays 10. For example, "3.5"
-                // passes IsNumeric but makes Convert.ToInt32 throw, so subjects of length 10 are
-                // matched. Input too large for an int also falls back to 10.
+                // If the text does not convert to an int, the length stays 10. IsNumeric lets only
+                // whole numbers within an int reach here.
                 int len = 10;
                 try { len = Convert.ToInt32(domain); } catch { }   
                 MainWindow.EmailNumberFilter.AddRange(EmailList.Where(E => E.Subject.Length.Equals(len)));
@@ -818,12 +817,12 @@ namespace MsWPF.Dialogs
         {
             this.DialogResult = true;
             MainWindow.FilterApplied = false;
-            AppsVariables.defFilter = 0;
-            AppsVariables.defCount = 7;
-            AppsVariables.defName = 0;
-            AppsVariables.strName = "";
-            AppsVariables.strValue1 = "25";
-            AppsVariables.strValue2 = "";
+            AppsVariables.defFilterNumber1 = 0;
+            AppsVariables.defFilterNumber2 = 0;
+            AppsVariables.defFilterOepratorAnd = true;
+            AppsVariables.strValueNumber1 = "(";
+            AppsVariables.strValueNumber2 = "";
+            AppsVariables.filterContent = false;
         }
 
         private void NumberFilterForm_Closing(object sender, CancelEventArgs e)
