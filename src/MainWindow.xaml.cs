@@ -108,13 +108,12 @@ namespace MsWPF
                 {
                     await AccessTheSenderAsync(cts.Token, EmailAccounts);
                 }
-                catch (OperationCanceledException oce)
+                catch (OperationCanceledException)
                 {
-                    string msg = oce.Message.ToString();
                 }
                 catch (System.Exception ex)
                 {
-                    error = ex.Message.ToString();
+                    error = ex.Message;
                 }
             });
 
@@ -409,7 +408,7 @@ namespace MsWPF
             lblTotalFiles.Content = EmailAccounts.Count.ToString();
             btnClearAccountsMenu.IsEnabled = true;
             mnuClearFiles.IsEnabled = true;
-            mnuEditAccount.IsEnabled = true; ;
+            mnuEditAccount.IsEnabled = true;
         }
 
         /// <summary>
@@ -997,20 +996,6 @@ namespace MsWPF
                                         {
                                             if (s.Contains("@"))
                                             {
-                                                try
-                                                {
-                                                    if (Message.Recipients != null)
-                                                    {
-                                                        foreach (Recipient recipient in Message.Recipients)
-                                                        {
-                                                            string toaddress = recipient.Address;
-                                                            string toname = recipient.Name;
-
-                                                        }
-                                                    }
-
-                                                }
-                                                catch { }
                                                 // Each match is split at the @ into user and domain
                                                 // for the record's lowercase columns.
                                                 foreach (string key in regex.Matches(s).Cast<Match>().Select(m => m.Value))
@@ -1059,12 +1044,11 @@ namespace MsWPF
                                 // the task Aborted with the folder name, counts and error text.
                                 // The loop then moves on to the next folder.
                                 await UpdateProgressToListView(MsgDetail, ea.FetchDupes);
-                                UpdateStatus(ea, "Aborted : @ " + mailBox + " » " + i + " / " + ctr, false, false, Ex.Message.ToString());
+                                UpdateStatus(ea, "Aborted : @ " + mailBox + " » " + i + " / " + ctr, false, false, Ex.Message);
                             }
                         }
-                        catch (System.Exception MainEx)
+                        catch (System.Exception)
                         {
-                            string msg = "Main : " + MainEx.Message.ToString();
                         }
                     }
                 }
@@ -1075,7 +1059,7 @@ namespace MsWPF
 
             });
 
-            return await Task.FromResult("Completed");
+            return "Completed";
         }
 
         /// <summary>
@@ -1171,7 +1155,7 @@ namespace MsWPF
             {
                 return;
             }
-            System.Diagnostics.Process.Start(AutoSaveDir);
+            Process.Start(AutoSaveDir);
         }
 
         #endregion
