@@ -101,7 +101,7 @@ namespace MsWPF
         /// </summary>
         void AddRecordWithAttachment(string email, string subject, string contactName, string user, string domain, string source, string folder, string profile, string account, string time, string attachDesc, string attachClip, string attachExt, string attachFile, int attachCount, List<AttachmentInfo> attachList, string uId, string body, Outlook.MailItem mailItem, string contactEmail, string name)
         {
-            if (AppsVariables.lstRestricted1.Any(r => email.Contains(r)))
+            if (AppsVariables.lstRestrictedEmails.Any(r => email.Contains(r)))
             {
                 return;
             }
@@ -134,7 +134,7 @@ namespace MsWPF
         /// <summary>
         /// False when the subject contains an entry of the list, so the caller skips the mail.
         /// </summary>
-        bool IsSubjectRestricted(string subject, List<string> restricted)
+        bool IsSubjectAllowed(string subject, List<string> restricted)
         {
             return !restricted.Any(r => subject.Contains(r));
         }

@@ -88,8 +88,8 @@ namespace MsWPF
                 }
             }
             // Skip lists must be rebuilt before the workers start, because every message's subject
-            // is checked against AppsVariables.lstRestricted2.
-            GenerateRestrictedUrls();
+            // is checked against AppsVariables.lstRestrictedSubjects.
+            GenerateRestrictedLists();
             StartProgress();
             // A new token source is made for each run. The pause and stop handlers act on this
             // field, so it must be assigned before the workers start.
@@ -106,7 +106,7 @@ namespace MsWPF
             {
                 try
                 {
-                    await AccessTheSenderAsync(cts.Token, EmailAccounts);
+                    await RunAllTasksAsync(cts.Token, EmailAccounts);
                 }
                 catch (OperationCanceledException)
                 {
@@ -130,18 +130,18 @@ namespace MsWPF
         /// Starts one extraction per task at once and completes when all have ended. If any throw,
         /// awaiting WhenAll rethrows one of their exceptions to the catch in the start handler.
         /// </summary>
-        private async Task AccessTheSenderAsync(PauseOrCancelToken ct, List<EmailAccounts> Extractors)
+        private async Task RunAllTasksAsync(PauseOrCancelToken ct, List<EmailAccounts> Extractors)
         {
-            await Task.WhenAll(Extractors.Select(ks => SendAndUpdateAsyncQueryUrls(ks, ct)).ToList());
+            await Task.WhenAll(Extractors.Select(ea => RunTaskAsync(ea, ct)).ToList());
         }
 
         /// <summary>
         /// Runs one task's extraction, then honours a pending pause and a cancellation before the
         /// task counts as finished for WhenAll.
         /// </summary>
-        private async Task SendAndUpdateAsyncQueryUrls(EmailAccounts ks, PauseOrCancelToken ct)
+        private async Task RunTaskAsync(EmailAccounts ea, PauseOrCancelToken ct)
         {
-            await VerifyAndGetEmails(ks, ct);
+            await VerifyAndGetEmails(ea, ct);
             await ct.PauseIfRequested();
             ct.CancelIfRequested();
         }
@@ -149,12 +149,12 @@ namespace MsWPF
         /// <summary>
         /// Fills the skip lists for e-mails and subjects from the text boxes.
         /// </summary>
-        private void GenerateRestrictedUrls()
+        private void GenerateRestrictedLists()
         {
             // Both lists are cleared first so entries removed from the text boxes since the last
             // run no longer apply.
-            AppsVariables.lstRestricted1.Clear();
-            AppsVariables.lstRestricted2.Clear();
+            AppsVariables.lstRestrictedEmails.Clear();
+            AppsVariables.lstRestrictedSubjects.Clear();
             if (!string.IsNullOrEmpty(lstSkipEmails.Text))
             {
                 // Entries are split on CRLF, bare LF or comma, with empty pieces dropped, so
@@ -162,7 +162,7 @@ namespace MsWPF
                 // entries keep their case.
                 foreach (string em in lstSkipEmails.Text.Split(new string[] { Environment.NewLine, "\n", "," }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    AppsVariables.lstRestricted1.Add(em);
+                    AppsVariables.lstRestrictedEmails.Add(em);
                 }
             }
             if (!string.IsNullOrEmpty(lstSkipSubjects.Text))
@@ -170,8 +170,8 @@ namespace MsWPF
                 foreach (string sub in lstSkipSubjects.Text.Split(new string[] { Environment.NewLine, "\n", "," }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     // Subjects are lowercased because the scan passes subject.ToLower() to
-                    // IsSubjectRestricted, so both sides reach it in lower case.
-                    AppsVariables.lstRestricted2.Add(sub.ToLower());
+                    // IsSubjectAllowed, so both sides reach it in lower case.
+                    AppsVariables.lstRestrictedSubjects.Add(sub.ToLower());
                 }
             }
         }
@@ -549,9 +549,9 @@ namespace MsWPF
             {
                 UpdateStatus(ea, "Connecting : It will start soon...");
                 int ctr = 0; int i = 0; int fCtr = 0;
-                // s holds the body text for the regex scan. It stays "NA" unless ea.Body or
+                // body holds the body text for the regex scan. It stays "NA" unless ea.Body or
                 // ea.FetchBounced is set, and "NA" has no @, so no body matches are made without it.
-                string s = "NA";
+                string body = "NA";
                 // The mail being read; its records share these values. They are this task's own,
                 // because the tasks run at once.
                 string uId = "", subject = "NA", sender = "NA", from = "NA", time = "NA";
@@ -675,7 +675,7 @@ namespace MsWPF
                                     // message don't carry into this one's records.
                                     MailItem main = null; AttachDesc = "";
                                     subject = "NA"; sender = "NA"; from = "NA";
-                                    time = "NA"; s = "NA";
+                                    time = "NA"; body = "NA";
 
                                     try
                                     {
@@ -686,11 +686,11 @@ namespace MsWPF
                                         if (Message.Subject != null)
                                         {
                                             subject = Message.Subject;
-                                            // When IsSubjectRestricted returns false for the
+                                            // When IsSubjectAllowed returns false for the
                                             // lowercased subject, the message is skipped and no
                                             // record is made from it. A null subject stays "NA"
                                             // and bypasses the check.
-                                            if (!IsSubjectRestricted(subject.ToLower(), AppsVariables.lstRestricted2))
+                                            if (!IsSubjectAllowed(subject.ToLower(), AppsVariables.lstRestrictedSubjects))
                                             {
                                                 continue;
                                             }
@@ -731,7 +731,7 @@ namespace MsWPF
 
                                         if ((ea.Body || ea.FetchBounced) && !string.IsNullOrEmpty(Message.Body))
                                         {
-                                            s = Message.Body;
+                                            body = Message.Body;
                                         }
 
                                         #endregion
@@ -764,7 +764,7 @@ namespace MsWPF
                                                     try
                                                     {
                                                         string fullFilePath = AutoSaveDirAttachments + attachment.FileName;
-                                                        string sofar = " MB";
+                                                        string unit = " MB";
                                                         // Size is in bytes and shown in MB to two places, or
                                                         // in whole KB when under 1 MB. For example,
                                                         // 2,621,440 bytes gives 2.5 MB, while 524,288 bytes
@@ -773,7 +773,7 @@ namespace MsWPF
                                                         if (totalsize < 1)
                                                         {
                                                             totalsize = Math.Round(attachment.Size / 1024f, 0);
-                                                            sofar = " KB";
+                                                            unit = " KB";
                                                         }
 
                                                         // Ids count from 1 within each message. The icon
@@ -786,7 +786,7 @@ namespace MsWPF
                                                             Name = attachment.FileName,
                                                             attachment = attachment,
                                                             Action = "Download",
-                                                            Size = (totalsize + sofar)
+                                                            Size = (totalsize + unit)
                                                         });
                                                         // Extensions and names build up as comma-separated
                                                         // lists with a trailing comma, such as ".pdf,.png,".
@@ -844,20 +844,20 @@ namespace MsWPF
                                         }
                                         catch { }
 
-                                        string[] argsf = from.Split('@');
+                                        string[] addressParts = from.Split('@');
                                         // With attachments pending, the From record is made with
                                         // the attachment list, and AttachAdded is set so the list
                                         // is attached only once.
                                         if (!AttachAdded && ea.FetchAttachment)
                                         {
                                             AttachAdded = true;
-                                            AddRecordWithAttachment(from, subject, toname, argsf[0].ToLower(), argsf[1].ToLower(), "From", mailBox, ea.Profile, acc.Name, time, AttachDesc, AttachClip, AttachExt, AttachFile, AttachCount, AttachList, uId, s, main, toaddress, sender);
+                                            AddRecordWithAttachment(from, subject, toname, addressParts[0].ToLower(), addressParts[1].ToLower(), "From", mailBox, ea.Profile, acc.Name, time, AttachDesc, AttachClip, AttachExt, AttachFile, AttachCount, AttachList, uId, body, main, toaddress, sender);
                                         }
                                         else
                                         {
                                             // Otherwise a plain record is added with AttachDesc
                                             // and an attachment count of 0.
-                                            AddRecord(from, subject, toname, argsf[0].ToLower(), argsf[1].ToLower(), "From", mailBox, ea.Profile, acc.Name, time, uId, s, main, AttachDesc, 0, toaddress, sender);
+                                            AddRecord(from, subject, toname, addressParts[0].ToLower(), addressParts[1].ToLower(), "From", mailBox, ea.Profile, acc.Name, time, uId, body, main, AttachDesc, 0, toaddress, sender);
                                         }
                                     }
 
@@ -871,7 +871,7 @@ namespace MsWPF
                                     {
                                         try
                                         {
-                                            string sendername = "NA";
+                                            string recipientName = "NA";
                                             foreach (Recipient r in Message.Recipients)
                                             {
                                                 if (stopProcess)
@@ -883,22 +883,22 @@ namespace MsWPF
                                                 {
                                                     try
                                                     {
-                                                        sendername = "NA";
+                                                        recipientName = "NA";
                                                         if (!string.IsNullOrEmpty(r.Name))
                                                         {
-                                                            sendername = r.Name.Trim().Replace("'", "");
+                                                            recipientName = r.Name.Trim().Replace("'", "");
                                                             // As for the sender, a name that just repeats the
                                                             // address is replaced by the part before the @.
-                                                            if (sendername == r.Address)
+                                                            if (recipientName == r.Address)
                                                             {
-                                                                sendername = r.Address.Split('@')[0];
+                                                                recipientName = r.Address.Split('@')[0];
                                                             }
                                                         }
                                                     }
                                                     catch { }
 
-                                                    string[] argsf = r.Address.Split('@');
-                                                    AddRecord(r.Address, subject, sender, argsf[0].ToLower(), argsf[1].ToLower(), "To", mailBox, ea.Profile, acc.Name, time, uId, s, main, "", 0, from, sendername);
+                                                    string[] addressParts = r.Address.Split('@');
+                                                    AddRecord(r.Address, subject, sender, addressParts[0].ToLower(), addressParts[1].ToLower(), "To", mailBox, ea.Profile, acc.Name, time, uId, body, main, "", 0, from, recipientName);
                                                 }
                                             }
 
@@ -925,20 +925,20 @@ namespace MsWPF
                                                     {
                                                         if (em.Contains("@"))
                                                         {
-                                                            string[] argsf = em.Split('@');
+                                                            string[] addressParts = em.Split('@');
                                                             // Cc records pass "NA" for the body and null for the
                                                             // message, so they carry no body text or MailItem.
-                                                            AddRecord(em, subject, sender, argsf[0].ToLower(), argsf[1].ToLower(), "Cc", mailBox, ea.Profile, acc.Name, time, uId, "NA", null, "", 0, from);
+                                                            AddRecord(em, subject, sender, addressParts[0].ToLower(), addressParts[1].ToLower(), "Cc", mailBox, ea.Profile, acc.Name, time, uId, "NA", null, "", 0, from);
                                                         }
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    string toaddress = Message.CC;
-                                                    if (toaddress.Contains("@"))
+                                                    string ccAddress = Message.CC;
+                                                    if (ccAddress.Contains("@"))
                                                     {
-                                                        string[] argsf = toaddress.Split('@');
-                                                        AddRecord(toaddress, subject, sender, argsf[0].ToLower(), argsf[1].ToLower(), "Cc", mailBox, ea.Profile, acc.Name, time, uId, "NA", null, "", 0, from);
+                                                        string[] addressParts = ccAddress.Split('@');
+                                                        AddRecord(ccAddress, subject, sender, addressParts[0].ToLower(), addressParts[1].ToLower(), "Cc", mailBox, ea.Profile, acc.Name, time, uId, "NA", null, "", 0, from);
                                                     }
                                                 }
                                             }
@@ -963,18 +963,18 @@ namespace MsWPF
                                                     {
                                                         if (em.Contains("@"))
                                                         {
-                                                            string[] argsf = em.Split('@');
-                                                            AddRecord(em, subject, sender, argsf[0].ToLower(), argsf[1].ToLower(), "Bcc", mailBox, ea.Profile, acc.Name, time, uId, "NA", null, "", 0, from);
+                                                            string[] addressParts = em.Split('@');
+                                                            AddRecord(em, subject, sender, addressParts[0].ToLower(), addressParts[1].ToLower(), "Bcc", mailBox, ea.Profile, acc.Name, time, uId, "NA", null, "", 0, from);
                                                         }
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    string toaddress = Message.BCC;
-                                                    if (toaddress.Contains("@"))
+                                                    string bccAddress = Message.BCC;
+                                                    if (bccAddress.Contains("@"))
                                                     {
-                                                        string[] argsf = toaddress.Split('@');
-                                                        AddRecord(toaddress, subject, sender, argsf[0].ToLower(), argsf[1].ToLower(), "Bcc", mailBox, ea.Profile, acc.Name, time, uId, "NA", null, "", 0, from);
+                                                        string[] addressParts = bccAddress.Split('@');
+                                                        AddRecord(bccAddress, subject, sender, addressParts[0].ToLower(), addressParts[1].ToLower(), "Bcc", mailBox, ea.Profile, acc.Name, time, uId, "NA", null, "", 0, from);
                                                     }
                                                 }
                                             }
@@ -994,14 +994,14 @@ namespace MsWPF
                                     {
                                         try
                                         {
-                                            if (s.Contains("@"))
+                                            if (body.Contains("@"))
                                             {
                                                 // Each match is split at the @ into user and domain
                                                 // for the record's lowercase columns.
-                                                foreach (string key in regex.Matches(s).Cast<Match>().Select(m => m.Value))
+                                                foreach (string key in regex.Matches(body).Cast<Match>().Select(m => m.Value))
                                                 {
-                                                    string[] argsf = key.Split('@');
-                                                    AddRecord(key, subject, sender, argsf[0].ToLower(), argsf[1].ToLower(), "Body", mailBox, ea.Profile, acc.Name, time, uId, "NA", null, "", 0, from);
+                                                    string[] addressParts = key.Split('@');
+                                                    AddRecord(key, subject, sender, addressParts[0].ToLower(), addressParts[1].ToLower(), "Body", mailBox, ea.Profile, acc.Name, time, uId, "NA", null, "", 0, from);
                                                 }
                                             }
                                         }

@@ -9,10 +9,10 @@ namespace MsWPF.Models
     /// </summary>
     public static class AppsVariables
     {
-        // Skip lists: addresses containing an entry of lstRestricted1, and subjects containing an
-        // entry of lstRestricted2, make no records.
-        public static List<string> lstRestricted1 = new List<string>();
-        public static List<string> lstRestricted2 = new List<string>();
+        // Skip lists: addresses containing an entry of lstRestrictedEmails, and subjects
+        // containing an entry of lstRestrictedSubjects, make no records.
+        public static List<string> lstRestrictedEmails = new List<string>();
+        public static List<string> lstRestrictedSubjects = new List<string>();
 
         // Placeholders: set the program's own pages and support address here.
         public static string UserDashboardUrl = "https://example.com/dashboard";
