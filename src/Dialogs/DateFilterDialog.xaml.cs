@@ -25,7 +25,7 @@ namespace MsWPF.Dialogs
 
             // The window has no title bar (WindowStyle None), so a left-button press anywhere on
             // it starts a drag. That is the only way to move the dialog.
-            this.MouseLeftButtonDown += LoginWindow_MouseLeftButtonDown;
+            this.MouseLeftButtonDown += Window_MouseLeftButtonDown;
 
         }
         /// <summary>
@@ -33,7 +33,7 @@ namespace MsWPF.Dialogs
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void LoginWindow_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DragMove();
         }

@@ -38,9 +38,9 @@ namespace MsWPF.Dialogs
             EmailList = MainWindow.EmailList;
             // With this handler, pressing the left mouse button anywhere on the window that is not
             // already handled starts DragMove, so the window can be dragged by its body.
-            MouseLeftButtonDown += new MouseButtonEventHandler(LoginWindow_MouseLeftButtonDown);
+            MouseLeftButtonDown += new MouseButtonEventHandler(Window_MouseLeftButtonDown);
         }
-        private void LoginWindow_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DragMove();
         }

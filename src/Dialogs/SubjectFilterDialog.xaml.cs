@@ -24,10 +24,10 @@ namespace MsWPF.Dialogs
             // Keeps the main window's list itself, not a copy. Every filter reads from this full
             // list, so results never narrow a previous result.
             this.EmailList = MainWindow.EmailList; 
-            this.MouseLeftButtonDown += LoginWindow_MouseLeftButtonDown;
+            this.MouseLeftButtonDown += Window_MouseLeftButtonDown;
         }
 
-        private void LoginWindow_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DragMove();
         }
