@@ -51,7 +51,7 @@ namespace MsWPF.Dialogs
 
             // Exactly one of the two radio buttons is set, so the AND/OR choice always reflects
             // the saved flag.
-            if (AppsVariables.defFilterOepratorAnd == true)
+            if (AppsVariables.defFilterOperatorAnd == true)
             {
                 OptAND.IsChecked = true; OptOR.IsChecked = false;
             }
@@ -173,7 +173,7 @@ namespace MsWPF.Dialogs
             AppsVariables.defFilterNumber2 = cmbFilterContent2.SelectedIndex;
             // The cast needs a non-null IsChecked. The radio buttons are two-state, so they report
             // true or false.
-            AppsVariables.defFilterOepratorAnd = (bool)OptAND.IsChecked;
+            AppsVariables.defFilterOperatorAnd = (bool)OptAND.IsChecked;
             AppsVariables.strValueNumber1 = txtValueContent1.Text;
             AppsVariables.strValueNumber2 = txtValueContent2.Text;
             // Marks the content filter as the active one and switches the user and domain filters
@@ -706,11 +706,11 @@ namespace MsWPF.Dialogs
             }
             else if (NameOperator2.Equals(2))
             {
-                FilterBothOrdEqualsTo(domain, NameOperator, domain2, true);
+                FilterBothOrEqualsTo(domain, NameOperator, domain2, true);
             }
             else if (NameOperator2.Equals(3))
             {
-                FilterBothOrdEqualsTo(domain, NameOperator, domain2, false);
+                FilterBothOrEqualsTo(domain, NameOperator, domain2, false);
 
             }
             else if (NameOperator2.Equals(4))
@@ -807,7 +807,7 @@ namespace MsWPF.Dialogs
         /// <summary>
         /// Helper for the OR case with an exact match on domain2 as the second test.
         /// </summary>
-        private void FilterBothOrdEqualsTo(string domain, int NameOperator, string domain2, bool not)
+        private void FilterBothOrEqualsTo(string domain, int NameOperator, string domain2, bool not)
         {
             if (NameOperator.Equals(0))
             {
@@ -1085,7 +1085,7 @@ namespace MsWPF.Dialogs
 
             AppsVariables.defFilterNumber1 = 0;
             AppsVariables.defFilterNumber2 = 0;
-            AppsVariables.defFilterOepratorAnd = true;
+            AppsVariables.defFilterOperatorAnd = true;
             AppsVariables.strValueNumber1 = "(";
             AppsVariables.strValueNumber2 = "";
             AppsVariables.filterContent = false;

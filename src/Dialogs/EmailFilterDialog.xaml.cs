@@ -78,7 +78,7 @@ namespace MsWPF.Dialogs
             cmbFilterContent2.SelectedIndex = AppsVariables.defFilterNumber2;
             // Both radio buttons are set explicitly so the stored operator wins over the
             // IsChecked="True" written in XAML.
-            if (AppsVariables.defFilterOepratorAnd)
+            if (AppsVariables.defFilterOperatorAnd)
             {
                 OptAND.IsChecked = true;
                 OptOR.IsChecked = false;
@@ -825,7 +825,7 @@ namespace MsWPF.Dialogs
             MainWindow.FilterApplied = true;
             AppsVariables.defFilterNumber1 = cmbFilterContent.SelectedIndex;
             AppsVariables.defFilterNumber2 = cmbFilterContent2.SelectedIndex;
-            AppsVariables.defFilterOepratorAnd = OptAND.IsChecked.Value;
+            AppsVariables.defFilterOperatorAnd = OptAND.IsChecked.Value;
             AppsVariables.strValueNumber1 = txtValueContent1.Text;
             AppsVariables.strValueNumber2 = txtValueContent2.Text;
             AppsVariables.filterContent = true;
@@ -1238,11 +1238,11 @@ namespace MsWPF.Dialogs
             }
             else if (NameOperator2.Equals(2))
             {
-                FilterBothOrdEqualsTo(domain, NameOperator, domain2, true);
+                FilterBothOrEqualsTo(domain, NameOperator, domain2, true);
             }
             else if (NameOperator2.Equals(3))
             {
-                FilterBothOrdEqualsTo(domain, NameOperator, domain2, false);
+                FilterBothOrEqualsTo(domain, NameOperator, domain2, false);
             }
             else if (NameOperator2.Equals(4))
             {
@@ -1320,7 +1320,7 @@ namespace MsWPF.Dialogs
                 MainWindow.EmailNumberFilter.AddRange(MainWindow.EmailList.Where(E => E.EmailId.Length.Equals(len) == false || E.EmailId.Contains(domain2) == not));
             }
         }
-        private void FilterBothOrdEqualsTo(string domain, int NameOperator, string domain2, bool not)
+        private void FilterBothOrEqualsTo(string domain, int NameOperator, string domain2, bool not)
         {
             if (NameOperator.Equals(0))
             {
@@ -1544,7 +1544,7 @@ namespace MsWPF.Dialogs
             MainWindow.FilterApplied = false;
             AppsVariables.defFilterNumber1 = 0;
             AppsVariables.defFilterNumber2 = 0;
-            AppsVariables.defFilterOepratorAnd = true;
+            AppsVariables.defFilterOperatorAnd = true;
             AppsVariables.strValueNumber1 = "(";
             AppsVariables.strValueNumber2 = "";
             AppsVariables.filterContent = false;

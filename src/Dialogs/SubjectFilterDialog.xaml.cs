@@ -39,7 +39,7 @@ namespace MsWPF.Dialogs
             cmbFilterContent.SelectedIndex = AppsVariables.defFilterNumber1;
             cmbFilterContent2.SelectedIndex = AppsVariables.defFilterNumber2;
 
-            if (AppsVariables.defFilterOepratorAnd)
+            if (AppsVariables.defFilterOperatorAnd)
             {
                 OptAND.IsChecked = true;
                 OptOR.IsChecked = false;
@@ -134,7 +134,7 @@ namespace MsWPF.Dialogs
             AppsVariables.defFilterNumber2 = cmbFilterContent2.SelectedIndex;
             // Reading .Value assumes the radio button is never null. The XAML starts it as
             // checked, and the group keeps one of the pair checked.
-            AppsVariables.defFilterOepratorAnd = OptAND.IsChecked.Value;
+            AppsVariables.defFilterOperatorAnd = OptAND.IsChecked.Value;
             AppsVariables.strValueNumber1 = txtValueContent1.Text;
             AppsVariables.strValueNumber2 = txtValueContent2.Text;
             AppsVariables.filterContent = true;
@@ -531,11 +531,11 @@ namespace MsWPF.Dialogs
             }
             else if (NameOperator2.Equals(2)) // equals to
             {
-                FilterBothOrdEqualsTo(domain, NameOperator, domain2, true);
+                FilterBothOrEqualsTo(domain, NameOperator, domain2, true);
             }
             else if (NameOperator2.Equals(3)) // not equals to
             {
-                FilterBothOrdEqualsTo(domain, NameOperator, domain2, false);
+                FilterBothOrEqualsTo(domain, NameOperator, domain2, false);
             }
             else if (NameOperator2.Equals(4)) // begin with
             {
@@ -612,7 +612,7 @@ namespace MsWPF.Dialogs
         /// This works like FilterBothOrContains, with the second condition being an exact match
         /// against domain2.
         /// </summary>
-        private void FilterBothOrdEqualsTo(string domain, int NameOperator, string domain2, bool not)
+        private void FilterBothOrEqualsTo(string domain, int NameOperator, string domain2, bool not)
         {
             if (NameOperator.Equals(0)) // CONTAINS
             {
@@ -819,7 +819,7 @@ namespace MsWPF.Dialogs
             MainWindow.FilterApplied = false;
             AppsVariables.defFilterNumber1 = 0;
             AppsVariables.defFilterNumber2 = 0;
-            AppsVariables.defFilterOepratorAnd = true;
+            AppsVariables.defFilterOperatorAnd = true;
             AppsVariables.strValueNumber1 = "(";
             AppsVariables.strValueNumber2 = "";
             AppsVariables.filterContent = false;

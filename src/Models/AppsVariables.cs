@@ -38,7 +38,7 @@ namespace MsWPF.Models
         // Content, subject and date filters: Contains, AND.
         public static int defFilterNumber1 = 0;
         public static int defFilterNumber2 = 0;
-        public static bool defFilterOepratorAnd = true;
+        public static bool defFilterOperatorAnd = true;
         public static string strValueNumber1 = "(";
         public static string strValueNumber2 = "";
 
