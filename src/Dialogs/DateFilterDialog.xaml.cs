@@ -1083,12 +1083,7 @@ namespace MsWPF.Dialogs
             // the dialog opens until a filter is applied again.
             MainWindow.FilterApplied = false;
 
-            AppsVariables.defFilterNumber1 = 0;
-            AppsVariables.defFilterNumber2 = 0;
-            AppsVariables.defFilterOperatorAnd = true;
-            AppsVariables.strValueNumber1 = "(";
-            AppsVariables.strValueNumber2 = "";
-            AppsVariables.filterContent = false;
+            AppsVariables.ClearContentFilter();
         }
 
         private void NumberFilterForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)

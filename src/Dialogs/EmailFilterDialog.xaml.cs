@@ -1542,12 +1542,7 @@ namespace MsWPF.Dialogs
         {
             DialogResult = true;
             MainWindow.FilterApplied = false;
-            AppsVariables.defFilterNumber1 = 0;
-            AppsVariables.defFilterNumber2 = 0;
-            AppsVariables.defFilterOperatorAnd = true;
-            AppsVariables.strValueNumber1 = "(";
-            AppsVariables.strValueNumber2 = "";
-            AppsVariables.filterContent = false;
+            AppsVariables.ClearContentFilter();
         }
         /// <summary>
         /// Runs on every way out, including Apply, Clear and Close, so the application's main

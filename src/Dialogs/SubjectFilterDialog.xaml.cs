@@ -817,12 +817,7 @@ namespace MsWPF.Dialogs
         {
             this.DialogResult = true;
             MainWindow.FilterApplied = false;
-            AppsVariables.defFilterNumber1 = 0;
-            AppsVariables.defFilterNumber2 = 0;
-            AppsVariables.defFilterOperatorAnd = true;
-            AppsVariables.strValueNumber1 = "(";
-            AppsVariables.strValueNumber2 = "";
-            AppsVariables.filterContent = false;
+            AppsVariables.ClearContentFilter();
         }
 
         private void NumberFilterForm_Closing(object sender, CancelEventArgs e)

@@ -47,5 +47,19 @@ namespace MsWPF.Models
         public static bool filterUser;
         public static bool filterContent;
         public static string filter = "";
+
+        /// <summary>
+        /// Restores the content, subject and date filters' defaults, which those dialogs share, and
+        /// marks no content filter as applied.
+        /// </summary>
+        public static void ClearContentFilter()
+        {
+            defFilterNumber1 = 0;
+            defFilterNumber2 = 0;
+            defFilterOperatorAnd = true;
+            strValueNumber1 = "(";
+            strValueNumber2 = "";
+            filterContent = false;
+        }
     }
 }
