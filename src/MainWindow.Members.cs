@@ -80,7 +80,6 @@ namespace MsWPF
             lstEmails.ItemsSource = EmailList;
             AutoSaveDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "MsWPF") + Path.DirectorySeparatorChar;
             AutoSaveDirAttachments = Path.Combine(AutoSaveDir, "Attachments") + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(AutoSaveDirAttachments);
             LoadPsts();
         }
 
